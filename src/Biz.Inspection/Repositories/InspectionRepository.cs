@@ -1,0 +1,53 @@
+using Biz.Inspection.Models;
+using NLog;
+using SolleRa.Sugar;
+using SolleRa.WpfModule.Data.Repositories;
+
+namespace Biz.Inspection.Repositories;
+
+public class InspectionRepository(Sugar s) : BizRepositoryBase<InspectionRecord>(s)
+{
+    private readonly Sugar _sugar = s;
+    private readonly ILogger _logger = LogManager.GetCurrentClassLogger();
+
+    /// <summary>
+    /// 事务保存检测记录与明细
+    /// </summary>
+    public async Task<int> AddWithDetailsAsync(InspectionRecord record, List<InspectionDetailRecord> details)
+    {
+        if (details == null || !details.Any())
+        {
+            throw new ArgumentException("检测明细不能为空");
+        }
+
+        var db = _sugar.GetDb();
+        var t = await db.Ado.UseTranAsync(async () =>
+        {
+            var recordId = await db.Insertable(record).ExecuteReturnIdentityAsync();
+
+            details.ForEach(d => d.InspectionRecordId = recordId);
+            await db.Insertable(details).ExecuteCommandAsync();
+
+            return recordId;
+        });
+        if (!t.IsSuccess)
+        {
+            _logger.Error(t.ErrorException, "保存检测记录失败");
+        }
+        return t.Data;
+    }
+
+    /// <summary>
+    /// 根据ID获取检测记录（含明细）
+    /// </summary>
+    public async Task<InspectionRecord> GetFullByIdAsync(long id)
+    {
+        var db = _sugar.GetDb();
+        var record = await db.Queryable<InspectionRecord>()
+            .Includes(x => x.Details)
+            .Where(x => x.Id == id)
+            .FirstAsync();
+
+        return record ?? new InspectionRecord();
+    }
+}
