@@ -54,9 +54,10 @@ public class InspectionRepositoryTests
     public void CreatesDetailTableWithItsIndexes()
     {
         const string source = "Data Source=indexes;Mode=Memory;Cache=Shared";
+        using var connection = new SqliteConnection(source);
+        connection.Open();
         _ = new InspectionDetailRepository(new Sugar(source));
 
-        using var connection = new SqliteConnection(source);
         var indexes = connection.Query<string>("SELECT name FROM sqlite_master WHERE type = 'index' ORDER BY name");
 
         Assert.Equal(["idx_inspectionrecordid", "idx_itemcode", "idx_recordid_seq"], indexes);
