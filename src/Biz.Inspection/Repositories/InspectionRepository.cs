@@ -21,7 +21,7 @@ public class InspectionRepository(Sugar s) : BizRepositoryBase<InspectionRecord>
         }
 
         var db = _sugar.GetDb();
-        var t = await db.Ado.UseTranAsync(async () =>
+        var result = await db.Ado.UseTranAsync(async () =>
         {
             var recordId = await db.Insertable(record).ExecuteReturnIdentityAsync();
 
@@ -30,11 +30,11 @@ public class InspectionRepository(Sugar s) : BizRepositoryBase<InspectionRecord>
 
             return recordId;
         });
-        if (!t.IsSuccess)
+        if (!result.IsSuccess)
         {
-            _logger.Error(t.ErrorException, "保存检测记录失败");
+            _logger.Error(result.ErrorException, "保存检测记录失败");
         }
-        return t.Data;
+        return result.Data;
     }
 
     /// <summary>
