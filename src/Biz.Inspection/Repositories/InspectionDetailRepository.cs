@@ -6,5 +6,5 @@ namespace Biz.Inspection.Repositories;
 
 public class InspectionDetailRepository : BizRepositoryBase<InspectionDetailRecord>
 {
-    public InspectionDetailRepository(Sugar s) : base(s) { }
+    public InspectionDetailRepository(Sugar sugar) : base(sugar) { }
 }

@@ -5,9 +5,9 @@ using SolleRa.WpfModule.Data.Repositories;
 
 namespace Biz.Inspection.Repositories;
 
-public class InspectionRepository(Sugar s) : BizRepositoryBase<InspectionRecord>(s)
+public class InspectionRepository(Sugar sugar) : BizRepositoryBase<InspectionRecord>(sugar)
 {
-    private readonly Sugar _sugar = s;
+    private readonly Sugar _sugar = sugar;
     private readonly ILogger _logger = LogManager.GetCurrentClassLogger();
 
     /// <summary>
